@@ -1,0 +1,165 @@
+/*
+ * MotoCom32.c: a plain stand-in for MotoCom32.dll and the robot controller behind it, which are
+ * a device and its driver and are not rebuilt here. Written from the declarations and comments of
+ * src/MotoCom32.cs alone, after ../shared/stand-in.md: each handle that BscOpen gives is its own
+ * simulated controller, held in memory in the calling process; nothing goes over a wire.
+ * stubs/MotoCom32.targets builds it into libMotoCom32.dll.so, which .NET loads for "MotoCom32.dll".
+ */
+#include <arpa/inet.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+
+typedef struct {
+	int line, conn;
+	char path[256];
+	short servo, hold, play, oplock, brk, cycle, err;
+	short alarm[8], nalarm, nextalarm;
+} Ctrl;
+
+static Ctrl *ctrl[8];
+static const char *alarmtext[] = {"", "SERVO OFF", "NO JOB", "NOT FOUND", "EXISTS"};
+
+/* The controller of handle h, NULL when it is not open, or not connected where conn asks. */
+static Ctrl *get(short h, int conn)
+{
+	return h >= 0 && h < 8 && ctrl[h] && (!conn || ctrl[h]->conn) ? ctrl[h] : NULL;
+}
+#define OPEN Ctrl *k = get(h, 0); if (!k) return -1
+#define CONN Ctrl *k = get(h, 1); if (!k) return -1
+#define SET(field, value) { CONN; k->field = value; return 0; }
+
+/* Text written out ends with a zero byte, cut to size bytes. */
+static void put(char *d, const char *s, int size)
+{
+	if (size > 0) snprintf(d, size, "%s", s);
+}
+
+/* The controller refuses the call: sets the error code and lists the alarm. */
+static short refuse(Ctrl *k, short code)
+{
+	if (k->nalarm == 8) memmove(k->alarm, k->alarm + 1, 7 * sizeof(short)), k->nalarm--;
+	k->alarm[k->nalarm++] = k->err = code;
+	return -1;
+}
+
+/* B. Handles and the line */
+
+short BscOpen(char *path, short mode)
+{
+	if (mode != 1 && mode != 2 && mode != 3 && mode != 4 && mode != 0x10 && mode != 0x100 && mode != 0x1000) return -1;
+	for (short h = 0; h < 8; h++)
+		if (!ctrl[h]) {
+			ctrl[h] = calloc(1, sizeof(Ctrl));
+			put(ctrl[h]->path, path, sizeof ctrl[h]->path);
+			return h;
+		}
+	return -1;
+}
+
+short BscClose(short h)
+{
+	OPEN;
+	free(k);
+	ctrl[h] = NULL;
+	return 0;
+}
+short BscEnforcedClose(short h) { return BscClose(h); }
+
+static short line(short h, const char *ip)
+{
+	struct in_addr a;
+	OPEN;
+	if (ip && inet_pton(AF_INET, ip, &a) != 1) return -1;
+	k->line = 1;
+	return 0;
+}
+short BscSetEther(short h, char *ip, short mode, void *hWnd) { return line(h, ip); }
+short BscSetEServer(short h, char *ip) { return line(h, ip); }
+short BscSetEServerMode(short h, char *ip, short mode) { return line(h, ip); }
+short BscSetCom(short h, short port, int baud, short parity, short clen, short stp) { return line(h, NULL); }
+short BscSetCondBSC(short h, short timerA, short timerB, short rtyR, short rtyW) { OPEN; return 0; }
+
+short BscConnect(short h)
+{
+	OPEN;
+	if (!k->line) return -1;
+	k->conn = 1;
+	return 0;
+}
+short BscReConnect(short h) { return BscConnect(h); }
+short BscDisConnect(short h) { OPEN; k->conn = 0; return 0; }
+short BscIsRemoteMode(short h) { OPEN; return k->conn; }
+
+/* C. Status, operation, errors and alarms */
+
+short BscServoOn(short h) SET(servo, 1)
+short BscServoOff(short h) SET(servo, 0)
+short BscHoldOn(short h) SET(hold, 1)
+short BscHoldOff(short h) SET(hold, 0)
+short BscOPLock(short h) SET(oplock, 1)
+short BscOPUnLock(short h) SET(oplock, 0)
+short BscSetBreak(short h, short flg) SET(brk, flg != 0)
+short BscSelStepCycle(short h) SET(cycle, 0)
+short BscSelOneCycle(short h) SET(cycle, 1)
+short BscSelLoopCycle(short h) SET(cycle, 2)
+short BscSelectMode(short h, short mode)
+{
+	CONN;
+	if (mode != 1 && mode != 2) return -1;
+	k->play = mode == 2;
+	return 0;
+}
+
+short BscIsServo(short h) { CONN; return k->servo; }
+short BscIsHold(short h) { CONN; return k->hold; }
+short BscIsPlayMode(short h) { CONN; return k->play; }
+short BscIsTeachMode(short h) { CONN; return !k->play; }
+short BscIsCycle(short h) { CONN; return k->cycle; }
+
+short BscGetStatus(short h, short *d1, short *d2)
+{
+	CONN;
+	*d1 = k->servo | k->hold << 1 | k->play << 2 | k->oplock << 4 | k->brk << 5;
+	*d2 = k->cycle | (k->nalarm > 0) << 2 | (k->err != 0) << 3;
+	return 0;
+}
+
+short BscMDSP(short h, char *text)
+{
+	CONN;
+	printf("MDSP: %s\n", text);
+	fflush(stdout);
+	return 0;
+}
+
+short BscIsError(short h) { CONN; return k->err != 0; }
+short BscIsErrorCode(short h) { CONN; return k->err; }
+short BscGetError(short h) { CONN; return k->err; }
+short BscGetError2(short h) { CONN; return k->err; }
+short BscCancel(short h) SET(err, 0)
+short BscReset(short h) { CONN; k->nalarm = k->err = 0; return 0; }
+short BscIsAlarm(short h) { CONN; return k->nalarm > 0; }
+
+/* The next alarm, oldest first; first starts over. */
+static short readalarm(short h, short *data, char *s, int first)
+{
+	CONN;
+	if (first) k->nextalarm = 0;
+	if (k->nextalarm >= k->nalarm) return -1;
+	*data = k->alarm[k->nextalarm++];
+	if (s) put(s, alarmtext[*data], 33);
+	return 0;
+}
+short BscGetFirstAlarm(short h, short *data) { return readalarm(h, data, NULL, 1); }
+short BscGetNextAlarm(short h, short *data) { return readalarm(h, data, NULL, 0); }
+short BscGetFirstAlarmS(short h, short *data, char *s) { return readalarm(h, data, s, 1); }
+short BscGetNextAlarmS(short h, short *data, char *s) { return readalarm(h, data, s, 0); }
+short BscReadAlarmS(short h, short *data, char *s)
+{
+	CONN;
+	if (!k->nalarm) return -1;
+	*data = k->alarm[k->nalarm - 1];
+	put(s, alarmtext[*data], 33);
+	return 0;
+}
