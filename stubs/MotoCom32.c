@@ -15,6 +15,9 @@ typedef struct {
 	char path[256];
 	short servo, hold, play, oplock, brk, cycle, err;
 	short alarm[8], nalarm, nextalarm;
+	char job[33], master[16][33];
+	short jobline, running, task, nextmaster, group;
+	int robgroup, statgroup;
 } Ctrl;
 
 static Ctrl *ctrl[8];
@@ -120,7 +123,7 @@ short BscIsCycle(short h) { CONN; return k->cycle; }
 short BscGetStatus(short h, short *d1, short *d2)
 {
 	CONN;
-	*d1 = k->servo | k->hold << 1 | k->play << 2 | k->oplock << 4 | k->brk << 5;
+	*d1 = k->servo | k->hold << 1 | k->play << 2 | k->running << 3 | k->oplock << 4 | k->brk << 5;
 	*d2 = k->cycle | (k->nalarm > 0) << 2 | (k->err != 0) << 3;
 	return 0;
 }
@@ -163,3 +166,111 @@ short BscReadAlarmS(short h, short *data, char *s)
 	put(s, alarmtext[*data], 33);
 	return 0;
 }
+
+/* D. Jobs, tasks and control groups */
+
+short BscSelectJob(short h, char *name)
+{
+	CONN;
+	put(k->job, name, 33);
+	k->jobline = 0;
+	return 0;
+}
+short BscIsJobName(short h, char *name, short size) { CONN; put(name, k->job, size); return 0; }
+short BscSetLineNumber(short h, short line) SET(jobline, line)
+short BscIsJobLine(short h) { CONN; return k->jobline; }
+short BscIsJobStep(short h) { CONN; return k->jobline; }
+
+short BscStartJob(short h)
+{
+	CONN;
+	if (!k->servo) return refuse(k, 1);
+	if (!k->job[0]) return refuse(k, 2);
+	k->running = 1;
+	return 0;
+}
+short BscContinueJob(short h)
+{
+	CONN;
+	if (!k->job[0]) return refuse(k, 2);
+	k->running = 1;
+	return 0;
+}
+short BscReStartJob(short h)
+{
+	CONN;
+	k->jobline = 0;
+	return BscStartJob(h);
+}
+short BscJobWait(short h, short time)
+{
+	CONN;
+	if (!k->running) return -1;
+	k->running = 0;
+	return 0;
+}
+
+short BscSetMasterJob(short h)
+{
+	CONN;
+	if (!k->job[0]) return refuse(k, 2);
+	strcpy(k->master[k->task], k->job);
+	return 0;
+}
+/* The master job of the next task that has one; first starts over. */
+static short master(short h, char *name, short size, int first)
+{
+	CONN;
+	if (first) k->nextmaster = 0;
+	while (k->nextmaster < 16 && !k->master[k->nextmaster][0]) k->nextmaster++;
+	if (k->nextmaster == 16) return -1;
+	put(name, k->master[k->nextmaster++], size);
+	return 0;
+}
+short BscFindFirstMaster(short h, char *name, short size) { return master(h, name, size, 1); }
+short BscFindNextMaster(short h, char *name, short size) { return master(h, name, size, 0); }
+
+short BscChangeTask(short h, short task)
+{
+	CONN;
+	if (task < 0 || task > 15) return -1;
+	k->task = task;
+	return 0;
+}
+short BscIsTaskInf(short h) { CONN; return k->task; }
+short BscIsTaskInfDx(short h) { CONN; return k->task; }
+short BscIsTaskInfXrc(short h) { CONN; return k->task; }
+
+short BscSetCtrlGroup(short h, short group) SET(group, group)
+short BscIsCtrlGroup(short h) { CONN; return k->group; }
+short BscGetCtrlGroup(short h, short *group, short *task)
+{
+	CONN;
+	*group = k->group;
+	*task = k->task;
+	return 0;
+}
+short BscSetCtrlGroupDx(short h, int rob, int stat)
+{
+	CONN;
+	k->robgroup = rob;
+	k->statgroup = stat;
+	return 0;
+}
+short BscSetCtrlGroupXrc(short h, short rob, short stat) { return BscSetCtrlGroupDx(h, rob, stat); }
+short BscIsCtrlGroupDx(short h, int *rob, int *stat)
+{
+	CONN;
+	*rob = k->robgroup;
+	*stat = k->statgroup;
+	return 0;
+}
+short BscIsCtrlGroupXrc(short h, short *rob, short *stat)
+{
+	CONN;
+	*rob = k->robgroup;
+	*stat = k->statgroup;
+	return 0;
+}
+short BscGetCtrlGroupDx(short h, int *rob, int *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupDx(h, rob, stat); }
+short BscGetCtrlGroupXrc(short h, short *rob, short *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupXrc(h, rob, stat); }
