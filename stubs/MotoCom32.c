@@ -18,6 +18,10 @@ typedef struct {
 	char job[33], master[16][33];
 	short jobline, running, task, nextmaster, group;
 	int robgroup, statgroup;
+	double pos[12], frame[8][12];
+	int rconf;
+	short tool, nframe;
+	char framename[8][33];
 } Ctrl;
 
 static Ctrl *ctrl[8];
@@ -31,6 +35,14 @@ static Ctrl *get(short h, int conn)
 #define OPEN Ctrl *k = get(h, 0); if (!k) return -1
 #define CONN Ctrl *k = get(h, 1); if (!k) return -1
 #define SET(field, value) { CONN; k->field = value; return 0; }
+
+/* The index of name among n names, -1 when absent. */
+static int find(char (*names)[33], int n, const char *name)
+{
+	for (int i = 0; i < n; i++)
+		if (!strncmp(names[i], name, 32)) return i;
+	return -1;
+}
 
 /* Text written out ends with a zero byte, cut to size bytes. */
 static void put(char *d, const char *s, int size)
@@ -274,3 +286,56 @@ short BscIsCtrlGroupXrc(short h, short *rob, short *stat)
 }
 short BscGetCtrlGroupDx(short h, int *rob, int *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupDx(h, rob, stat); }
 short BscGetCtrlGroupXrc(short h, short *rob, short *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupXrc(h, rob, stat); }
+
+/* E. Motion, positions and user frames */
+
+/* Moves to p (or by p where rel is set) over n axes, keeping rconf where r points to one. */
+static short move(short h, double *p, int n, int rel, int *r, short tool)
+{
+	CONN;
+	if (!k->servo) return refuse(k, 1);
+	for (int i = 0; i < n; i++) k->pos[i] = rel ? k->pos[i] + p[i] : p[i];
+	if (r) k->rconf = *r;
+	k->tool = tool;
+	return 0;
+}
+short BscMov(short h, char *movtype, char *vtype, double spd, char *frame, short rconf, short toolno, double *p) { int r = rconf; return move(h, p, 12, 0, &r, toolno); }
+short BscMovEx(short h, char *movtype, char *vtype, double spd, char *frame, int rconf, short toolno, double *p, short n) { return move(h, p, n, 0, &rconf, toolno); }
+short BscMovEx2(short h, short ctype, char *movtype, char *vtype, double spd, char *frame, int rconf, short toolno, double *p, short n) { return move(h, p, n, 0, &rconf, toolno); }
+short BscMovj(short h, double spd, char *frame, short rconf, short toolno, double *p) { int r = rconf; return move(h, p, 12, 0, &r, toolno); }
+short BscMovjEx(short h, double spd, char *frame, int rconf, short toolno, double *p, short n) { return move(h, p, n, 0, &rconf, toolno); }
+short BscMovl(short h, char *vtype, double spd, char *frame, short rconf, short toolno, double *p) { int r = rconf; return move(h, p, 12, 0, &r, toolno); }
+short BscMovlEx(short h, char *vtype, double spd, char *frame, int rconf, short toolno, double *p, short n) { return move(h, p, n, 0, &rconf, toolno); }
+short BscPMov(short h, char *movtype, char *vtype, double spd, short toolno, double *p) { return move(h, p, 12, 0, NULL, toolno); }
+short BscPMovEx(short h, char *movtype, char *vtype, double spd, short toolno, double *p, short n) { return move(h, p, n, 0, NULL, toolno); }
+short BscPMovj(short h, double spd, short toolno, double *p) { return move(h, p, 12, 0, NULL, toolno); }
+short BscPMovjEx(short h, double spd, short toolno, double *p, short n) { return move(h, p, n, 0, NULL, toolno); }
+short BscPMovl(short h, char *vtype, double spd, short toolno, double *p) { return move(h, p, 12, 0, NULL, toolno); }
+short BscPMovlEx(short h, char *vtype, double spd, short toolno, double *p, short n) { return move(h, p, n, 0, NULL, toolno); }
+short BscImov(short h, char *vtype, double spd, char *frame, short toolno, double *p) { return move(h, p, 12, 1, NULL, toolno); }
+short BscImovEx(short h, char *vtype, double spd, char *frame, short toolno, double *p, short n) { return move(h, p, n, 1, NULL, toolno); }
+short BscImovEx2(short h, short ctype, char *vtype, double spd, char *frame, short toolno, double *p, short n) { return move(h, p, n, 1, NULL, toolno); }
+
+short BscGetPulsePos(short h, double *p) { CONN; memcpy(p, k->pos, sizeof k->pos); return 0; }
+short BscIsLoc(short h, short ispulse, short *rconf, double *p) { CONN; *rconf = k->rconf; return BscGetPulsePos(h, p); }
+short BscIsRobotPos(short h, char *frame, short isex, short *rconf, short *toolno, double *p) { CONN; *rconf = k->rconf; *toolno = k->tool; return BscGetPulsePos(h, p); }
+short BscGetCartPos(short h, char *frame, short isex, int *rconf, short *toolno, double *p) { CONN; *rconf = k->rconf; *toolno = k->tool; return BscGetPulsePos(h, p); }
+
+short BscPutUFrame(short h, char *name, double *p)
+{
+	CONN;
+	int i = find(k->framename, k->nframe, name);
+	if (i < 0 && k->nframe == 8) return -1;
+	if (i < 0) put(k->framename[i = k->nframe++], name, 33);
+	memcpy(k->frame[i], p, sizeof k->frame[i]);
+	return 0;
+}
+short BscPutUFrameEx2(short h, short ctype, char *name, double *p) { return BscPutUFrame(h, name, p); }
+short BscGetUFrame(short h, char *name, double *p)
+{
+	CONN;
+	int i = find(k->framename, k->nframe, name);
+	if (i < 0) return refuse(k, 3);
+	memcpy(p, k->frame[i], sizeof k->frame[i]);
+	return 0;
+}
