@@ -11,6 +11,18 @@
 #include <string.h>
 
 typedef struct {
+	double p[12];
+	char s[33];
+	short n;
+} Var;
+
+typedef struct {
+	Var v;
+	short full, type;
+	int rconf;
+} Dci;
+
+typedef struct {
 	int line, conn;
 	char path[256];
 	short servo, hold, play, oplock, brk, cycle, err;
@@ -22,6 +34,9 @@ typedef struct {
 	int rconf;
 	short tool, nframe;
 	char framename[8][33];
+	Var var[8][100];
+	short io[65536];
+	Dci out, in;
 } Ctrl;
 
 static Ctrl *ctrl[8];
@@ -339,3 +354,88 @@ short BscGetUFrame(short h, char *name, double *p)
 	memcpy(p, k->frame[i], sizeof k->frame[i]);
 	return 0;
 }
+
+/* F. Variables, I/O and data exchange (DCI) */
+
+/* Puts n values (types 0..3: one) and s, where given, into a variable when n > 0; else gets
+ * them, 12 values or, where n points to a place for it, as many as were put. */
+static short var(short h, short type, short varno, double *p, char *s, short n, short *axis)
+{
+	CONN;
+	if (type < 0 || type > 7 || varno < 0 || varno > 99) return -1;
+	Var *v = &k->var[type][varno];
+	if (n > 0) v->n = n;
+	if (axis) *axis = v->n;
+	int size = (type < 4 ? 1 : n > 0 || axis ? v->n : 12) * sizeof(double);
+	if (n > 0) memcpy(v->p, p, size); else memcpy(p, v->p, size);
+	if (s) n > 0 ? put(v->s, s, 33) : put(s, v->s, 33);
+	return 0;
+}
+short BscPutVarData(short h, short type, short varno, double *p) { return var(h, type, varno, p, NULL, 12, NULL); }
+short BscPutVarData2(short h, short type, short varno, double *p, short n) { return var(h, type, varno, p, NULL, n, NULL); }
+short BscPutVarDataEx(short h, short type, short varno, double *p, char *s, short n) { return var(h, type, varno, p, s, n, NULL); }
+short BscHostPutVarData(short h, short type, short varno, double *p, char *s) { return var(h, type, varno, p, s, 12, NULL); }
+short BscGetVarData(short h, short type, short varno, double *p) { return var(h, type, varno, p, NULL, 0, NULL); }
+short BscGetVarData2(short h, short type, short varno, double *p) { return var(h, type, varno, p, NULL, 0, NULL); }
+short BscGetVarDataEx(short h, short type, short varno, double *p, char *s, short *n) { return var(h, type, varno, p, s, 0, n); }
+short BscHostGetVarData(short h, short type, short varno, double *p, char *s) { return var(h, type, varno, p, s, 0, NULL); }
+static short vars(short h, short type, short varno, short num, double *p, short n)
+{
+	for (int i = 0; i < num; i++)
+		if (var(h, type, varno + i, p + i * (type < 4 ? 1 : 12), NULL, n, NULL)) return -1;
+	return 0;
+}
+short BscHostPutVarDataM(short h, short type, short varno, short num, double *p) { return vars(h, type, varno, num, p, 12); }
+short BscHostGetVarDataM(short h, short type, short varno, short num, double *p) { return vars(h, type, varno, num, p, 0); }
+
+static short io(short h, int start, short num, short *stat, int write)
+{
+	CONN;
+	if (start < 0 || num < 0 || start + num > 65536) return -1;
+	memcpy(write ? k->io + start : stat, write ? stat : k->io + start, num * sizeof(short));
+	return 0;
+}
+short BscReadIO(short h, short start, short num, short *stat) { return io(h, start, num, stat, 0); }
+short BscReadIO2(short h, int start, short num, short *stat) { return io(h, start, num, stat, 0); }
+short BscWriteIO(short h, short start, short num, short *stat) { return io(h, start, num, stat, 1); }
+short BscWriteIO2(short h, int start, short num, short *stat) { return io(h, start, num, stat, 1); }
+
+static short dciput(short h, short type, int rconf, double *p, char *s, short n)
+{
+	CONN;
+	Dci *d = &k->out;
+	d->full = 1, d->type = type, d->rconf = rconf, d->v.n = n;
+	memcpy(d->v.p, p, n * sizeof(double));
+	put(d->v.s, s ? s : "", 33);
+	return 0;
+}
+short BscDCIPutPos(short h, short type, short rconf, double *p) { return dciput(h, type, rconf, p, NULL, 12); }
+short BscDCIPutPos2(short h, short type, short rconf, double *p, short n) { return dciput(h, type, rconf, p, NULL, n); }
+short BscDCIPutVarData(short h, short type, short rconf, double *p, char *s) { return dciput(h, type, rconf, p, s, 12); }
+short BscDCIPutVarDataEx(short h, short type, int rconf, double *p, char *s, short n) { return dciput(h, type, rconf, p, s, n); }
+
+short BscDCILoadSaveOnce(short h)
+{
+	CONN;
+	if (!k->out.full) return -1;
+	k->in = k->out;
+	k->out.full = 0;
+	return 0;
+}
+short BscDCILoadSave(short h, short timec) { return BscDCILoadSaveOnce(h); }
+
+static short dciget(short h, short *type, int *rconf, double *p, char *s, short *n)
+{
+	CONN;
+	Dci *d = &k->in;
+	if (!d->full) return -1;
+	*type = d->type, *rconf = d->rconf;
+	memcpy(p, d->v.p, d->v.n * sizeof(double));
+	if (s) put(s, d->v.s, 33);
+	if (n) *n = d->v.n;
+	return 0;
+}
+short BscDCIGetPos(short h, short *type, short *rconf, double *p) { int r = 0; short ret = dciget(h, type, &r, p, NULL, NULL); *rconf = r; return ret; }
+short BscDCIGetPos2(short h, short *type, short *rconf, double *p, short *n) { int r = 0; short ret = dciget(h, type, &r, p, NULL, n); *rconf = r; return ret; }
+short BscDCIGetVarData(short h, short *type, short *rconf, double *p, char *s) { int r = 0; short ret = dciget(h, type, &r, p, s, NULL); *rconf = r; return ret; }
+short BscDCIGetVarDataEx(short h, short *type, int *rconf, double *p, char *s, short *n) { return dciget(h, type, rconf, p, s, n); }
