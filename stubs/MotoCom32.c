@@ -37,6 +37,9 @@ typedef struct {
 	Var var[8][100];
 	short io[65536];
 	Dci out, in;
+	char fname[16][33], *fdata[16], raw[32767];
+	int fsize[16], nraw, sent;
+	short nfile, nextfile;
 } Ctrl;
 
 static Ctrl *ctrl[8];
@@ -90,6 +93,7 @@ short BscOpen(char *path, short mode)
 short BscClose(short h)
 {
 	OPEN;
+	for (int i = 0; i < k->nfile; i++) free(k->fdata[i]);
 	free(k);
 	ctrl[h] = NULL;
 	return 0;
@@ -256,6 +260,30 @@ static short master(short h, char *name, short size, int first)
 }
 short BscFindFirstMaster(short h, char *name, short size) { return master(h, name, size, 1); }
 short BscFindNextMaster(short h, char *name, short size) { return master(h, name, size, 0); }
+
+/* The controller's file of job name, -1 when it has none. */
+static int jobfile(Ctrl *k, const char *name)
+{
+	char file[40];
+	snprintf(file, sizeof file, "%s.JBI", name);
+	return find(k->fname, k->nfile, file);
+}
+short BscDeleteJob(short h)
+{
+	CONN;
+	int i = jobfile(k, k->job);
+	if (i < 0) return refuse(k, 3);
+	free(k->fdata[i]);
+	k->nfile--;
+	memmove(k->fname + i, k->fname + i + 1, (k->nfile - i) * sizeof k->fname[0]);
+	memmove(k->fdata + i, k->fdata + i + 1, (k->nfile - i) * sizeof k->fdata[0]);
+	memmove(k->fsize + i, k->fsize + i + 1, (k->nfile - i) * sizeof k->fsize[0]);
+	k->fdata[k->nfile] = NULL;
+	k->job[0] = 0;
+	return 0;
+}
+short BscConvertJobP2R(short h, char *name, char *frame) { CONN; return jobfile(k, name) < 0 ? refuse(k, 3) : 0; }
+short BscConvertJobR2P(short h, char *name, short cv_type, char *var_no) { CONN; return jobfile(k, name) < 0 ? refuse(k, 3) : 0; }
 
 short BscChangeTask(short h, short task)
 {
@@ -439,3 +467,83 @@ short BscDCIGetPos(short h, short *type, short *rconf, double *p) { int r = 0; s
 short BscDCIGetPos2(short h, short *type, short *rconf, double *p, short *n) { int r = 0; short ret = dciget(h, type, &r, p, NULL, n); *rconf = r; return ret; }
 short BscDCIGetVarData(short h, short *type, short *rconf, double *p, char *s) { int r = 0; short ret = dciget(h, type, &r, p, s, NULL); *rconf = r; return ret; }
 short BscDCIGetVarDataEx(short h, short *type, int *rconf, double *p, char *s, short *n) { return dciget(h, type, rconf, p, s, n); }
+
+/* G. Files and the raw line */
+
+static int used(Ctrl *k)
+{
+	int n = 0;
+	for (int i = 0; i < k->nfile; i++) n += k->fsize[i];
+	return n;
+}
+
+/* Copies file name between the controller and the PC folder dir (BscOpen's path where NULL):
+ * to the PC where up is set. A file of that name already at the other end is kept unless over. */
+static short transfer(short h, char *name, char *dir, int over, int up)
+{
+	CONN;
+	char pc[512];
+	FILE *f;
+	snprintf(pc, sizeof pc, "%s/%s", dir ? dir : k->path, name);
+	int i = find(k->fname, k->nfile, name);
+	if (up) {
+		if (i < 0) return refuse(k, 3);
+		if (!over && (f = fopen(pc, "rb"))) return fclose(f), refuse(k, 4);
+		if (!(f = fopen(pc, "wb"))) return -1;
+		fwrite(k->fdata[i], 1, k->fsize[i], f);
+		return fclose(f);
+	}
+	if (i >= 0 && !over) return refuse(k, 4);
+	if (!(f = fopen(pc, "rb"))) return refuse(k, 3);
+	fseek(f, 0, SEEK_END);
+	long size = ftell(f);
+	if ((i < 0 && k->nfile == 16) || used(k) - (i < 0 ? 0 : k->fsize[i]) + size > 1 << 20) return fclose(f), -1;
+	if (i < 0) put(k->fname[i = k->nfile++], name, 33);
+	k->fdata[i] = realloc(k->fdata[i], size + 1);
+	rewind(f);
+	k->fsize[i] = fread(k->fdata[i], 1, size, f);
+	return fclose(f);
+}
+short BscDownLoad(short h, char *name) { return transfer(h, name, NULL, 1, 0); }
+short BscDownLoadEx(short h, char *name, char *src, int flg) { return transfer(h, name, src, flg, 0); }
+short BscUpLoad(short h, char *name) { return transfer(h, name, NULL, 1, 1); }
+short BscUpLoadEx(short h, char *name, char *des, int flg) { return transfer(h, name, des, flg, 1); }
+
+static short nextfile(short h, char *name, short size, int first)
+{
+	CONN;
+	if (first) k->nextfile = 0;
+	if (k->nextfile >= k->nfile) return -1;
+	put(name, k->fname[k->nextfile++], size);
+	return 0;
+}
+short BscFindFirst(short h, char *name, short size) { return nextfile(h, name, size, 1); }
+short BscFindNext(short h, char *name, short size) { return nextfile(h, name, size, 0); }
+short BscDiskFreeSizeGet(short h, short dno, int *size) { CONN; *size = (1 << 20) - used(k); return 0; }
+
+short BscPuts(short h, char *buf, short length)
+{
+	CONN;
+	if (length < 0 || k->nraw + length > sizeof k->raw) return -1;
+	memcpy(k->raw + k->nraw, buf, length);
+	k->nraw += length;
+	k->sent += length;
+	return 0;
+}
+short BscInBytes(short h) { CONN; return k->nraw; }
+short BscOutBytes(short h) { CONN; return k->sent; }
+/* Takes up to size bytes that came back; returns their count. */
+static int take(Ctrl *k, char *buf, int size)
+{
+	int n = size < k->nraw ? size : k->nraw;
+	memcpy(buf, k->raw, n);
+	memmove(k->raw, k->raw + n, k->nraw -= n);
+	return n;
+}
+short BscGets(short h, char *buf, short bsize, short *n) { CONN; *n = take(k, buf, bsize); return 0; }
+short BscCommand(short h, char *hbuf, char *dbuf, short forever) { return BscPuts(h, hbuf, strlen(hbuf)) || BscPuts(h, dbuf, strlen(dbuf)) ? -1 : 0; }
+short BscStatus(short h, char *hpt, char *dpt, unsigned short sz, char *rbuf)
+{
+	CONN;
+	return BscCommand(h, hpt, dpt, 0) ? -1 : take(k, rbuf, sz);
+}
