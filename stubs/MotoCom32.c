@@ -327,8 +327,8 @@ short BscIsCtrlGroupXrc(short h, short *rob, short *stat)
 	*stat = k->statgroup;
 	return 0;
 }
-short BscGetCtrlGroupDx(short h, int *rob, int *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupDx(h, rob, stat); }
-short BscGetCtrlGroupXrc(short h, short *rob, short *stat, short *task) { *task = BscIsTaskInf(h); return BscIsCtrlGroupXrc(h, rob, stat); }
+short BscGetCtrlGroupDx(short h, int *rob, int *stat, short *task) { CONN; *task = k->task; return BscIsCtrlGroupDx(h, rob, stat); }
+short BscGetCtrlGroupXrc(short h, short *rob, short *stat, short *task) { CONN; *task = k->task; return BscIsCtrlGroupXrc(h, rob, stat); }
 
 /* E. Motion, positions and user frames */
 
@@ -386,7 +386,7 @@ short BscGetUFrame(short h, char *name, double *p)
 /* F. Variables, I/O and data exchange (DCI) */
 
 /* Puts n values (types 0..3: one) and s, where given, into a variable when n > 0; else gets
- * them, 12 values or, where n points to a place for it, as many as were put. */
+ * them, 12 values or, where axis points to a place for their count, as many as were put. */
 static short var(short h, short type, short varno, double *p, char *s, short n, short *axis)
 {
 	CONN;

@@ -27,11 +27,9 @@ namespace MotoCom32CS.Tests
 		}
 
 		/// <summary>Zero-terminated text for a ref byte parameter.</summary>
-		protected static byte[] Text(string s, int size = 0)
+		protected static byte[] Text(string s)
 		{
-			var b = new byte[Math.Max(size, s.Length + 1)];
-			Encoding.ASCII.GetBytes(s, 0, s.Length, b, 0);
-			return b;
+			return Encoding.ASCII.GetBytes(s + "\0");
 		}
 
 		/// <summary>The text in b up to its zero byte.</summary>

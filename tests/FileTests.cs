@@ -36,6 +36,7 @@ namespace MotoCom32CS.Tests
 			Assert.Equal(0, MotoCom32.BscUpLoad(h, ref Text("A.JBI")[0]));
 			Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(dir, "A.JBI")));
 			Assert.Equal(-1, MotoCom32.BscDownLoadEx(h, ref Text("A.JBI")[0], ref Text(dir)[0], false));
+			Assert.Equal(-1, MotoCom32.BscUpLoadEx(h, ref Text("A.JBI")[0], ref Text(dir)[0], false));
 			Assert.Equal(4, MotoCom32.BscIsErrorCode(h));
 		}
 
@@ -48,7 +49,7 @@ namespace MotoCom32CS.Tests
 			Assert.Equal(0, MotoCom32.BscConvertJobP2R(h, ref Text("A")[0], ref Text("BASE")[0]));
 			MotoCom32.BscSelectJob(h, ref Text("A")[0]);
 			Assert.Equal(0, MotoCom32.BscDeleteJob(h));
-			Assert.Equal(-1, MotoCom32.BscFindFirst(h, ref Text("", 33)[0], 33));
+			Assert.Equal(-1, MotoCom32.BscFindFirst(h, ref (new byte[33])[0], 33));
 		}
 
 		[Fact]
