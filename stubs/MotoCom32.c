@@ -76,7 +76,7 @@ static short refuse(Ctrl *k, short code)
 	return -1;
 }
 
-/* B. Handles and the line */
+/* Handles and the line */
 
 short BscOpen(char *path, short mode)
 {
@@ -125,7 +125,7 @@ short BscReConnect(short h) { return BscConnect(h); }
 short BscDisConnect(short h) { OPEN; k->conn = 0; return 0; }
 short BscIsRemoteMode(short h) { OPEN; return k->conn; }
 
-/* C. Status, operation, errors and alarms */
+/* Status, operation, errors and alarms */
 
 short BscServoOn(short h) SET(servo, 1)
 short BscServoOff(short h) SET(servo, 0)
@@ -198,7 +198,7 @@ short BscReadAlarmS(short h, short *data, char *s)
 	return 0;
 }
 
-/* D. Jobs, tasks and control groups */
+/* Jobs, tasks and control groups */
 
 short BscSelectJob(short h, char *name)
 {
@@ -330,7 +330,7 @@ short BscIsCtrlGroupXrc(short h, short *rob, short *stat)
 short BscGetCtrlGroupDx(short h, int *rob, int *stat, short *task) { CONN; *task = k->task; return BscIsCtrlGroupDx(h, rob, stat); }
 short BscGetCtrlGroupXrc(short h, short *rob, short *stat, short *task) { CONN; *task = k->task; return BscIsCtrlGroupXrc(h, rob, stat); }
 
-/* E. Motion, positions and user frames */
+/* Motion, positions and user frames */
 
 /* Moves to p (or by p where rel is set) over n axes, keeping rconf where r points to one. */
 static short move(short h, double *p, int n, int rel, int *r, short tool)
@@ -383,7 +383,7 @@ short BscGetUFrame(short h, char *name, double *p)
 	return 0;
 }
 
-/* F. Variables, I/O and data exchange (DCI) */
+/* Variables, I/O and data exchange (DCI) */
 
 /* Puts n values (types 0..3: one) and s, where given, into a variable when n > 0; else gets
  * them, 12 values or, where axis points to a place for their count, as many as were put. */
@@ -468,7 +468,7 @@ short BscDCIGetPos2(short h, short *type, short *rconf, double *p, short *n) { i
 short BscDCIGetVarData(short h, short *type, short *rconf, double *p, char *s) { int r = 0; short ret = dciget(h, type, &r, p, s, NULL); *rconf = r; return ret; }
 short BscDCIGetVarDataEx(short h, short *type, int *rconf, double *p, char *s, short *n) { return dciget(h, type, rconf, p, s, n); }
 
-/* G. Files and the raw line */
+/* Files and the raw line */
 
 static int used(Ctrl *k)
 {
